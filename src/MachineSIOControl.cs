@@ -420,10 +420,12 @@ namespace BradeVel.Drivers.FUJSXSIO
                     break;
             }
 
-            // In summary mode this only reports the selected name; otherwise saving with variable
-            // data off stores model 0 (with the mode bit) instead of a combo-derived value.
+            // In summary mode this only selects the stored file and reports its name; otherwise
+            // saving with variable data off stores model 0 (with the mode bit) instead of a
+            // combo-derived value.
             if (m_IsSummary && DriverProperty.GetVARFileNum((UInt16)m_CurrentModel) >= 1)
             {
+                DDX_Combo(bSave, cbVARFile, string.Format("[node],{0}", "model"), strCanDisp);
                 AddSummary(gbxVariableData.Text, cbVARFile.Text);
             }
             else if (bSave && !cbVariableData.Checked)
