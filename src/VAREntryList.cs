@@ -28,7 +28,7 @@ namespace BradeVel.Drivers.FUJSXSIO
 		{
 			Text = "VAR File";
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			StartPosition = FormStartPosition.CenterParent;
+			StartPosition = FormStartPosition.CenterScreen;
 			MinimizeBox = MaximizeBox = ShowInTaskbar = false;
 			ClientSize = new System.Drawing.Size(300, 300);
 			tbFileName.SetBounds(10, 10, 280, 20);

@@ -18,10 +18,12 @@ public abstract class PageTest : IDisposable
 	protected readonly string m_ExtPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ext");
 	protected readonly DriverAPI m_Api = new DriverAPI();
 	protected readonly Form m_Form = new Form();
+	readonly List<Timer> m_Timers = new List<Timer>();
 
 	protected static readonly Action<Form> Yes = f => f.DialogResult = DialogResult.Yes;
 	protected static readonly Action<Form> No = f => f.DialogResult = DialogResult.No;
 	protected static readonly Action<Form> Ok = f => f.DialogResult = DialogResult.OK;
+	protected static readonly Action<Form> Accept = f => Get<Button>(f, "btOK").PerformClick();
 
 	protected PageTest()
 	{
@@ -32,6 +34,7 @@ public abstract class PageTest : IDisposable
 
 	public void Dispose()
 	{
+		m_Timers.ForEach(timer => timer.Dispose());
 		m_Form.Dispose();
 		File.Delete(m_ExtPath);
 	}
@@ -92,11 +95,12 @@ public abstract class PageTest : IDisposable
 	}
 
 	/// <summary>Answers the coming modal forms in turn and gives the titles of the ones it met.</summary>
-	protected static List<string> Answer(params Action<Form>[] handlers)
+	protected List<string> Answer(params Action<Form>[] handlers)
 	{
 		List<string> titles = new List<string>();
 		Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
 		Timer timer = new Timer { Interval = 50 };
+		m_Timers.Add(timer);
 		Form last = null;
 		timer.Tick += (sender, e) =>
 		{
