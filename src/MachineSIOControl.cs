@@ -335,6 +335,9 @@ namespace BradeVel.Drivers.FUJSXSIO
             {
                 // A read-only page reports success without writing anything.
                 if (!m_bEnableEdit) return 0;
+                // The list's selection is taken here too, as a save need not follow the list
+                // losing the focus.
+                if (cbVariableData.Checked) cbVARFile_SelectedValueChanged(this, EventArgs.Empty);
                 // A non-zero result means the user cancelled or a name was rejected, and the
                 // external file is then not saved.
                 if (DDX_VARFileList(bSave) != 0) return 0xffffffff;
@@ -515,6 +518,7 @@ namespace BradeVel.Drivers.FUJSXSIO
                         m_api[String.Format("[node],{0}", "model")] = m_iRefreshVARFile;
                 }
                 m_iRefreshVARFile = 0;
+                m_bNewVARFile = false;
             }
             else
             {
