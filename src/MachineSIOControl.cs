@@ -492,10 +492,10 @@ namespace BradeVel.Drivers.FUJSXSIO
                     }
 
                     m_EXTFile.GetEXTModelInfo(DriverProperty.GetVARFileNum((UInt16)m_NewModel), out strVARFileName, out iCounter);
-                    // The new file gains a reference only if it differs from the one the page
-                    // opened with, or if it has none yet. This keeps repeated saves on the same
-                    // file from inflating the count. File number 0 never gains one.
-                    if ((DriverProperty.GetVARFileNum((UInt16)m_InitModel) != DriverProperty.GetVARFileNum((UInt16)m_NewModel)) || iCounter == 0)
+                    // The new file gains a reference only if it differs from the one in effect,
+                    // or if it has none yet. This keeps repeated saves on the same file from
+                    // inflating the count. File number 0 never gains one.
+                    if ((DriverProperty.GetVARFileNum((UInt16)m_CurrentModel) != DriverProperty.GetVARFileNum((UInt16)m_NewModel)) || iCounter == 0)
                     {
                         if (DriverProperty.GetVARFileNum((UInt16)m_NewModel) >= 1)
                             iCounter++;

@@ -60,6 +60,12 @@ public class PageTests : PageTest
 		Assert.Equal("1", m_Api["[node],model"]);
 		Assert.Equal("Alpha", m_Api["[node],VARFile"]);
 		Assert.Equal(new[] { "Alpha|2", "Gamma|1" }, ReadExt().Values);
+
+		// Going back to the file the page opened with gives it its reference back.
+		Choose(page, "Gamma");
+		Assert.Equal(0u, page.DoDataExchange(true));
+		Assert.Equal("3", m_Api["[node],model"]);
+		Assert.Equal(new[] { "Alpha|1", "Gamma|2" }, ReadExt().Values);
 	}
 
 	[Fact]
