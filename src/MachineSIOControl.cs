@@ -287,7 +287,7 @@ namespace BradeVel.Drivers.FUJSXSIO
             this.Name = "MachineSIOControl";
             this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
             this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.btMachineSIOControl_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.MachineSIOControl_Paint);
             this.gbxVariableData.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -825,7 +825,7 @@ namespace BradeVel.Drivers.FUJSXSIO
             }
         }
 
-        private void btMachineSIOControl_Paint(object sender, PaintEventArgs e)
+        private void MachineSIOControl_Paint(object sender, PaintEventArgs e)
         {
             // The notice about read-only files is shown on the first paint only, and never in
             // summary mode, because the page must be visible for the message box to have a proper
