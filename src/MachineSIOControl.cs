@@ -555,20 +555,19 @@ namespace BradeVel.Drivers.FUJSXSIO
             if (cbVARFile.Text == "")
                 return;
             //	==========
-            //	Check New File Can Create.
-            bool CanCreateFile = false;
-            int index = cbVARFile.Items.Count;
-            for (int i = 0; i < index; i++)
+            //	Check The Name Is Listed.
+            bool IsListedFile = false;
+            for (int i = 0; i < cbVARFile.Items.Count; i++)
             {
                 if (cbVARFile.Text == cbVARFile.Items[i].ToString())
                 {
-                    CanCreateFile = true;
+                    IsListedFile = true;
                     break;
                 }
             }
             //	==========
             //	Change Select Value
-            if (CanCreateFile)
+            if (IsListedFile)
             {
                 string strVARFileName;
                 int iCounter;
