@@ -357,7 +357,7 @@ namespace BradeVel.Drivers.FUJSXSIO
                 }
 
                 string model = (string)m_api[string.Format("[node],{0}", "model")];
-                m_CurrentModel = (int)int.Parse(model);
+                m_CurrentModel = int.Parse(model);
                 //  BR-1214
                 if (DriverProperty.IsFFKModel(m_CurrentModel))
                     cbFFK.Checked = true;
